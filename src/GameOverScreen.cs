@@ -12,8 +12,8 @@ public class GameOverScreen : MonoBehaviour
 
     public void RestartButton()
     {
-        // Reloading index 2 rebuilds the scene objects, but static fields such as
-        // RidgeSpawner.turn keep their values.
+        // Reloading index 2 rebuilds the scene objects; static fields keep their values, so
+        // RidgeTemplates resets RidgeSpawner.turn when the game starts.
         SceneManager.LoadScene(2);
     }
 }

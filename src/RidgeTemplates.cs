@@ -12,5 +12,9 @@ public class RidgeTemplates : MonoBehaviour
     public GameObject curveLeft45;
     public GameObject curveRight45;
 
-
+    void Start()
+    {
+        // turn is static and keeps the last game's value, so each new game starts straight ahead.
+        RidgeSpawner.turn = 0;
+    }
 }
