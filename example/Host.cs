@@ -1,6 +1,5 @@
-// The example host plays the Unity engine's part on the stand-in in stubs/: it builds each scene's
-// objects from the scripts and blank placeholder prefabs, runs frames and hands keys and button
-// clicks to the scripts.
+// The example host plays the Unity engine's part on the stand-in in stubs/: it builds the scenes, runs
+// frames and hands keys and button clicks to the scripts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +11,7 @@ using Object = UnityEngine.Object;
 
 public static class Host
 {
-    public static readonly Dictionary<string, Action> buttons = new Dictionary<string, Action>();
+    public static readonly Dictionary<string, Action> buttons = new();
     public static GameObject ball;
 
     public static void Start()
@@ -47,7 +46,7 @@ public static class Host
             ball.SendMessage("OnCollisionEnter", new Collision());
             frames = 0;
         }
-        else if (int.TryParse(words[^1], out frames) && words.SkipLast(1).All(new[] { "a", "d", "space" }.Contains))
+        else if (int.TryParse(words[^1], out frames))
         {
             Input.Hold(words.SkipLast(1).ToArray());
         }

@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine's scene loading, UI text and TextMesh Pro text, not the real
-// ones: a load takes effect at the end of the frame, and the example host builds the scene.
+// A plain stand-in for the Unity engine's scene loading and UI texts, not the real ones.
 using System;
 
 namespace UnityEngine.SceneManagement

@@ -13,9 +13,9 @@ namespace UnityEngine
     public static class Engine
     {
         public const float step = 0.02f;
-        public static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<GameObject> destroyed = new List<GameObject>();
-        internal static readonly List<(MonoBehaviour script, string method, int frame)> invokes = new List<(MonoBehaviour, string, int)>();
+        public static readonly List<GameObject> objects = new();
+        internal static readonly List<GameObject> destroyed = new();
+        internal static readonly List<(MonoBehaviour script, string method, int frame)> invokes = new();
         internal static int frame;
 
         // New scripts start first, then FixedUpdate, one physics step, Update and the Invokes that
@@ -52,8 +52,7 @@ namespace UnityEngine
             method?.Invoke(script, method.GetParameters().Length == 0 ? null : new[] { value });
         }
 
-        // Copies an object with its scripts' fields and its children, moved as one body so that the
-        // root lands at position and rotation.
+        // Copies an object and its children, moved as one body so that root lands at position.
         internal static GameObject Copy(GameObject original, Transform parent, Transform root, Vector3 position, Quaternion rotation)
         {
             GameObject copy = new GameObject { tag = original.tag };
@@ -82,7 +81,7 @@ namespace UnityEngine
     {
         public string tag;
         public readonly Transform transform;
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
 
         public GameObject()
         {
@@ -158,7 +157,7 @@ namespace UnityEngine
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
     }
 
-    // Mass 1: a force changes the velocity, and each physics step moves the body by it.
+    // Mass 1; each physics step moves the body by its velocity.
     public class Rigidbody : Component
     {
         public Vector3 velocity;
@@ -239,7 +238,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        static readonly System.Random random = new();
         public static int Range(int min, int max) => random.Next(min, max);
     }
 
@@ -250,13 +249,12 @@ namespace UnityEngine
 
     public static class Input
     {
-        static HashSet<string> held = new HashSet<string>();
-        internal static HashSet<string> down = new HashSet<string>();
+        static HashSet<string> held = new();
+        internal static HashSet<string> down = new();
         public static bool GetKey(string name) => held.Contains(name);
         public static bool GetKeyDown(string name) => down.Contains(name);
 
-        // Set by the host: these keys are held from the next frame on, and a key not held before is
-        // down for that frame only.
+        // Set by the host: a key not held before is down for the next frame only.
         public static void Hold(params string[] keys)
         {
             down = new HashSet<string>(keys.Except(held));
@@ -277,7 +275,7 @@ namespace UnityEngine
             File.WriteAllLines(file, values.Select(pair => pair.Key + "=" + pair.Value));
         }
 
-        static Dictionary<string, int> Load() => values ??= !File.Exists(file) ? new Dictionary<string, int>()
+        static Dictionary<string, int> Load() => values ??= !File.Exists(file) ? new()
             : File.ReadAllLines(file).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]));
     }
 }
