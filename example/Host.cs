@@ -36,12 +36,12 @@ public static class Host
         {
             click();
         }
-        else if (ball != null && line == "fall")
+        else if (ball != null && words[0] == "fall")
         {
             Rigidbody body = ball.GetComponent<Rigidbody>();
             body.position = new Vector3(body.position.x, 0, body.position.z);
         }
-        else if (ball != null && line == "land")
+        else if (ball != null && words[0] == "land")
         {
             ball.SendMessage("OnCollisionEnter", new Collision());
             frames = 0;
