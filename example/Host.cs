@@ -1,5 +1,5 @@
-// The example host plays the Unity engine's part on the stand-in in stubs/: it builds the scenes, runs
-// frames and hands keys and button clicks to the scripts.
+// Plays the Unity engine's part on the stand-in in stubs/: it builds the scenes, runs frames and
+// hands keys and button clicks to the scripts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,8 +21,7 @@ public static class Host
         Engine.Step();
     }
 
-    // A button's name, keys and a frame count ("a d 20", "50"), "fall" or "land"; false when the
-    // line is none of these here.
+    // A button, keys and a frame count ("a d 20", "50"), "fall" or "land"; false for any other line.
     public static bool Run(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -93,8 +92,8 @@ public static class Host
 
     static void BuildGame()
     {
-        // A straight piece's next spawn point is at its far end; RidgeSpawner places a curve by its
-        // far end, turned 180 or 25 degrees, so the curve's spawn point is at its origin, turned on.
+        // RidgeSpawner places a curve by its far end, turned 180 or 25 degrees, so a curve's spawn
+        // point is at its origin.
         RidgeTemplates ridge = new GameObject { tag = "Ridge" }.AddComponent<RidgeTemplates>();
         ridge.straight = Piece(4, 0);
         ridge.boost = Piece(4, 0);

@@ -1,4 +1,4 @@
-// Starts at scene 0 and runs one command a line until the input ends; see README.md.
+// Runs one command a line until the input ends; see README.md.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -22,7 +22,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex) => next = sceneBuildIndex;
         public static void LoadScene(string sceneName) => next = Array.IndexOf(names, sceneName);
 
-        // Every object goes, static fields keep their values, and the host builds the new scene.
+        // Every object goes, static fields stay, and the host builds the new scene.
         internal static void Apply()
         {
             if (next == null)

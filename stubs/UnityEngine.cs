@@ -1,5 +1,5 @@
-// A plain stand-in for the Unity engine, not the engine: only the members that the scripts and the
-// example host call, with no rendering, gravity or contacts. Engine.Step runs one frame.
+// A plain stand-in for the Unity engine, not the engine: only the members the scripts and the
+// example host call. Engine.Step runs one frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,8 +18,7 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour script, string method, int frame)> invokes = new();
         internal static int frame;
 
-        // New scripts start first, then FixedUpdate, one physics step, Update and the Invokes that
-        // are due; destroys and a scene load take effect at the end of the frame.
+        // Starts, FixedUpdate, a physics step, Update and due Invokes; then destroys and a scene load.
         public static void Step()
         {
             Scripts(false).ForEach(script => { script.started = true; Send(script, "Start"); });
@@ -182,12 +181,7 @@ namespace UnityEngine
     {
         public float x, y, z;
 
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
+        public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
 
         public static Vector3 zero => new Vector3(0, 0, 0);
         public Vector3 normalized => this * (1 / MathF.Sqrt(x * x + y * y + z * z));
@@ -211,16 +205,13 @@ namespace UnityEngine
     {
         Numerics.Quaternion value;
 
-        Quaternion(Numerics.Quaternion value)
-        {
-            this.value = value;
-        }
+        Quaternion(Numerics.Quaternion value) => this.value = value;
 
         public static Quaternion identity => new Quaternion(Numerics.Quaternion.Identity);
         public static Quaternion Inverse(Quaternion rotation) => new Quaternion(Numerics.Quaternion.Inverse(rotation.value));
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.value * b.value);
 
-        // Turns about z, then x, then y; Euler(0, 90, 0) turns (1, 0, 0) into (0, 0, -1).
+        // Turns about z, x, then y; Euler(0, 90, 0) turns (1, 0, 0) into (0, 0, -1).
         public static Quaternion Euler(float x, float y, float z) => new Quaternion(Numerics.Quaternion.CreateFromYawPitchRoll(y * Mathf.Deg2Rad, x * Mathf.Deg2Rad, z * Mathf.Deg2Rad));
 
         public static Vector3 operator *(Quaternion rotation, Vector3 point)

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Plays the game through the example host; the stand-in's state is static, so these run one by one.
+// Through the example host; in one class, as the stand-in's state is static.
 public class GameTests
 {
     static int Scene => SceneManager.GetActiveScene().buildIndex;
