@@ -49,6 +49,11 @@ public class PlayerController : MonoBehaviour
         {
             speedFlag = false;
         }
+        // Read every frame, as a frame may have no physics step.
+        if (Input.GetKeyDown("space"))
+        {
+            jump = 1;
+        }
     }
 
     void SetscoreText()
@@ -78,12 +83,13 @@ public class PlayerController : MonoBehaviour
             angle = angle + 1;
         }
 
-        if (Input.GetKeyDown("space") && jumpcheck == true)
+        if (jump == 1 && jumpcheck == true)
         {
             Vector3 jump = new Vector3(0.0f, 200.0f, 0.0f);
             rb.AddForce(jump);
             jumpcheck = false;
         }
+        jump = 0;
 
         Vector3 movement = new Vector3(forwardSpeed, 0.0f, 0.0f);
         // Rotates the forward axis by the yaw; a and d change the yaw by one degree per physics

@@ -54,10 +54,12 @@ public class GameTests
         Host.Run("space 2");
         float rise = Body.velocity.y;
         Assert.True(rise > 0);
-        Host.Run("space 1");
+        Host.Run("space 2");
         Assert.Equal(rise, Body.velocity.y);
         Host.Run("land");
-        Host.Run("space 1");
+        Input.Hold("space");
+        Host.ball.SendMessage("Update", null); // a frame with no physics step
+        Host.Run("1");
         Assert.Equal(2 * rise, Body.velocity.y);
     }
 
