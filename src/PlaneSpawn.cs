@@ -12,7 +12,7 @@ public class PlaneSpawn : MonoBehaviour
 
     }
     /// <summary>
-    /// Called only once, so a point outside the 200-unit window is never retried.
+    /// Retried every tenth of a second until the point is within the 200-unit window.
     /// </summary>
     void Spawn()
     {
@@ -22,6 +22,10 @@ public class PlaneSpawn : MonoBehaviour
         {
             Instantiate(plane.plane, transform.position, transform.rotation);
             Destroy(gameObject);
+        }
+        else
+        {
+            Invoke("Spawn", 0.1f);
         }
     }
     public void OnTriggerEnter(Collider other)

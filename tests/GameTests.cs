@@ -170,6 +170,14 @@ public class GameTests
         Assert.Equal(2, Planes);
         Host.Run("1");
         Assert.Equal(2, Planes);
+        Game();
+        Transform piece = Object.FindObjectsOfType<RidgeDestroyer>()[0].transform;
+        piece.position = new Vector3(300, 0, 0);
+        Host.Run("6");
+        Assert.Equal(0, Planes);
+        piece.position = Vector3.zero;
+        Host.Run("5");
+        Assert.Equal(1, Planes);
     }
 
     [Fact]
