@@ -12,7 +12,6 @@ public class CameraController : MonoBehaviour
     {
         // Sets the orientation
         Vector3 forward = Player.position - transform.position;
-        forward = Player.position - transform.position;
 
         // Aims the camera at the player every frame, before moving it.
         transform.forward = forward.normalized;
