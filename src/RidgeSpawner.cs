@@ -24,20 +24,16 @@ public class RidgeSpawner : MonoBehaviour
             if(rand >= 95 && turn >= 0)
             {
                 Vector3 pos = new Vector3(2.0f, 0, 1.88f);
-                Vector3 newPos;
-                newPos = transform.position;
                 // The offset is rotated by the spawner's yaw so the curve attaches relative to the
                 // current heading.
-                newPos = newPos + Quaternion.Euler(0f, transform.eulerAngles.y, 0f) * pos;
+                Vector3 newPos = transform.position + Quaternion.Euler(0f, transform.eulerAngles.y, 0f) * pos;
                 Instantiate(templates.curveLeft, newPos, transform.rotation * Quaternion.Euler(0, -180, 0));
                 turn--;
             }
             else if(rand >= 90 && rand <= 95 && turn <= 0)
             {
                 Vector3 pos = new Vector3(2.0f, 0, -1.88f);
-                Vector3 newPos;
-                newPos = transform.position;
-                newPos = newPos + Quaternion.Euler(0f, transform.eulerAngles.y, 0f) * pos;
+                Vector3 newPos = transform.position + Quaternion.Euler(0f, transform.eulerAngles.y, 0f) * pos;
                 Instantiate(templates.curveRight, newPos, transform.rotation * Quaternion.Euler(0, -180, 0));
                 turn++;
             }
@@ -50,18 +46,14 @@ public class RidgeSpawner : MonoBehaviour
             else if(rand >= 80 && rand <= 90 && turn >= 0)
             {
                 Vector3 pos = new Vector3(2.34f, 0, 1.07f);
-                Vector3 newPos;
-                newPos = transform.position;
-                newPos = newPos + Quaternion.Euler(0f, transform.eulerAngles.y, 0f) * pos;
+                Vector3 newPos = transform.position + Quaternion.Euler(0f, transform.eulerAngles.y, 0f) * pos;
                 Instantiate(templates.curveLeft45, newPos, transform.rotation * Quaternion.Euler(0f, -25, 0f));
                 turn = turn - 0.5f;
             }
             else if (rand >= 70 && rand <= 80 && turn <= 0)
             {
                 Vector3 pos = new Vector3(2.34f, 0, -1.07f);
-                Vector3 newPos;
-                newPos = transform.position;
-                newPos = newPos + Quaternion.Euler(0f, transform.eulerAngles.y, 0f) * pos;
+                Vector3 newPos = transform.position + Quaternion.Euler(0f, transform.eulerAngles.y, 0f) * pos;
                 Instantiate(templates.curveRight45, newPos, transform.rotation * Quaternion.Euler(0f, 25, 0f));
                 turn = turn + 0.5f;
             } 
