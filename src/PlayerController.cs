@@ -85,8 +85,8 @@ public class PlayerController : MonoBehaviour
 
         if (jump == 1 && jumpcheck == true)
         {
-            Vector3 jump = new Vector3(0.0f, 200.0f, 0.0f);
-            rb.AddForce(jump);
+            Vector3 jumpForce = new Vector3(0.0f, 200.0f, 0.0f);
+            rb.AddForce(jumpForce);
             jumpcheck = false;
         }
         jump = 0;
